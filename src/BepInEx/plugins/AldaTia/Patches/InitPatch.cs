@@ -3,7 +3,6 @@ using Additional;
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using GameNetcodeStuff;
 using System;
 
 namespace AldaTia.Patches
@@ -49,6 +48,7 @@ namespace AldaTia.Patches
                 localPlayer.Stop();
                 localPlayer.loop = false;
                 __instance.menuMusic = Enchiridion.IntroFX[randIntro];
+                localPlayer.clip = __instance.menuMusic;
                 localPlayer.Play();
                 }
                 __instance.StartCoroutine(PlayMusicDelayed(__instance));
