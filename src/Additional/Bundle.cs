@@ -29,8 +29,7 @@ namespace Additional.Utils
 
         public static AssetBundle LoadBundleFromInternalAssembly(string filename, Assembly assembly)
         {
-            AssetBundle assetBundle = AssetBundle.LoadFromMemory(GetResourceBytes(filename, assembly));
-            return assetBundle;
+            return AssetBundle.LoadFromMemory(GetResourceBytes(filename, assembly));
         }
     }
 
