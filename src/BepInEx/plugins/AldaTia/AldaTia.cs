@@ -39,11 +39,11 @@ namespace AldaTia
         
         public void SetupMenuAudio()
         {
-            string GetLocation = Instance.Info.Location;
-            GetLocation = GetLocation.TrimEnd("AldaTia.dll".ToCharArray());
+            string PluginFolder = Instance.Info.Location;
+            PluginFolder = PluginFolder.TrimEnd("AldaTia.dll".ToCharArray());
 
-            AssetBundle MenuMusicBundle = AssetBundle.LoadFromFile(GetLocation + "menumusicfiles");
-            AssetBundle IntroMusicBundle = AssetBundle.LoadFromFile(GetLocation + "menuintros");
+            AssetBundle MenuMusicBundle = AssetBundle.LoadFromFile(PluginFolder + "menumusicfiles");
+            AssetBundle IntroMusicBundle = AssetBundle.LoadFromFile(PluginFolder + "menuintros");
             if (IntroMusicBundle != null)
             {
                 IntroFX = IntroMusicBundle.LoadAllAssets<AudioClip>().ToList();
@@ -64,10 +64,10 @@ namespace AldaTia
 
         public void SetupMenuImage()
 		{
-            string GetLocation = Instance.Info.Location;
-            GetLocation = GetLocation.TrimEnd("AldaTia.dll".ToCharArray());
+            string PluginFolder = Instance.Info.Location;
+            PluginFolder = PluginFolder.TrimEnd("AldaTia.dll".ToCharArray());
 
-            AssetBundle DecalsBundle = AssetBundle.LoadFromFile(GetLocation + "menudecals");
+            AssetBundle DecalsBundle = AssetBundle.LoadFromFile(PluginFolder + "menudecals");
             if (DecalsBundle != null)
             {
                 Decals = DecalsBundle.LoadPersistentAsset<Texture2D>("EELogo.png");

@@ -30,10 +30,10 @@ namespace AldaTia.Patches
                 logo.gameObject.GetComponent<Image>().sprite = EELogo;
                 }
 
-                Transform LoadImage = menuContainer.transform.Find("MenuContainer/LoadingScreen");
-                if (LoadImage != null) {
-                LoadImage.localScale = new Vector3(1.02f, 1.06f, 1.02f);
-                Transform logoImage = LoadImage.Find("Image");
+                Transform LoadingScreen = menuContainer.transform.Find("MenuContainer/LoadingScreen");
+                if (LoadingScreen != null) {
+                LoadingScreen.localScale = new Vector3(1.02f, 1.06f, 1.02f);
+                Transform logoImage = LoadingScreen.Find("Image");
                 if (logoImage != null) {
                 logoImage.GetComponent<Image>().sprite = EELogo;
                 	}
@@ -62,9 +62,9 @@ namespace AldaTia.Patches
         yield return new WaitForSeconds(__instance.menuMusic.length);
         Enchiridion.IntroPlayed=true;
         }
-        System.Random rngx = new System.Random();
-        int rand1 = rngx.Next(12);
-        __instance.menuMusic = Enchiridion.SoundFX[rand1];
+        System.Random rngtheme = new System.Random();
+        int randTheme = rngtheme.Next(12);
+        __instance.menuMusic = Enchiridion.SoundFX[randTheme];
         __instance.MenuAudio.clip = __instance.menuMusic;
         __instance.MenuAudio.loop = true;
         __instance.MenuAudio.Play();
